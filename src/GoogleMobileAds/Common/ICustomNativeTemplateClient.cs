@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+
+namespace GoogleMobileAds.Common
+{
+  /// <summary>
+  /// Access to a loaded custom native template ad, with assets looked up by name.
+  /// </summary>
+  public interface ICustomNativeTemplateClient
+  {
+    string GetTemplateId();
+
+    byte[] GetImageByteArray(string key);
+
+    List<string> GetAvailableAssetNames();
+
+    string GetText(string key);
+
+    void PerformClick(string assetName);
+
+    void RecordImpression();
+  }
+}
