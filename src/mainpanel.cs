@@ -146,6 +146,7 @@ public class mainpanel : MonoBehaviour
 	
 	private void Awake()
 	{
+		options.resultCallback=AdCallbackhandler;
 	}
 	void Start ()
 	{
@@ -184,10 +185,9 @@ public class mainpanel : MonoBehaviour
 		oldDay=PlayerPrefs.GetInt(oldStr,0);
 		Debug.Log("nowDay"+nowDay);
 		
-		// Day-of-year values reset every January 1. A save from late December, such as day 365,
-		// followed by a visit on day 1 gives a negative difference, so the daily bonus does not
-		// appear in that case.
-		if((nowDay-oldDay)>=1)
+		// Day-of-year values reset every January 1, so any day other than the saved one gives the
+		// daily bonus, also a visit on day 1 after a save on day 365.
+		if(nowDay!=oldDay)
 		{
 			DayAddObject.SetActive(true);
 			DayAddObject.GetComponent<DayAddSc>().setMain(this);
@@ -466,13 +466,13 @@ public class mainpanel : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Defence and hp items cost crystals through BuyCry, which charges before the 99 cap is
-	/// checked. Skill and dragon items cost gold, and the cap is checked before any gold is taken.
+	/// Defence and hp items cost crystals through BuyCry, and skill and dragon items cost gold; the
+	/// 99 cap is checked before anything is taken.
 	/// The final else sends any other button to GoldAdd.
 	/// </summary>
 	private void itemAdd(GameObject obj)
 	{
-		if(obj==Bu_defen&&BuyCry(MainInfro.defen_pay))
+		if(obj==Bu_defen&&MainInfro.defen_number<99&&BuyCry(MainInfro.defen_pay))
 		{
 			if(MainInfro.defen_number<99)
 			{
@@ -503,7 +503,7 @@ public class mainpanel : MonoBehaviour
 				PlayerPrefs.SetInt(MainValue.PREDARGON,MainInfro.dargon_number);
 			}
 		}
-		else if(obj==Bu_hpadd&&BuyCry(MainInfro.hpadd_pay))
+		else if(obj==Bu_hpadd&&MainInfro.hpadd_number<99&&BuyCry(MainInfro.hpadd_pay))
 		{
 			if(MainInfro.hpadd_number<99)
 			{
@@ -750,6 +750,15 @@ public class mainpanel : MonoBehaviour
 		
 		Anchor=GameObject.Find("Anchor");
 		
+		La_Shengcun_Time=GameObject.Find("La_Shengcun_Time").GetComponent<UILabel>();
+		Bu_renwu=GameObject.Find("Bu_renwu");
+		Bu_shengcun=GameObject.Find("Bu_shengcun");
+		helpObj=GameObject.Find("Help");
+		if(helpObj)
+		{
+			help=helpObj.GetComponent<HelpMainSc>();
+		}
+		
 		lvup=InfoPanel.GetComponent<NewLvUpSc>();
 		
 		UIEventListener.Get(Bu_playswich).onClick=CancelCustom;
@@ -775,6 +784,16 @@ public class mainpanel : MonoBehaviour
 		
 		UIEventListener.Get(Bu_ExitGame).onClick=Press_Exit_Game;
 		UIEventListener.Get(Bu_BackGame).onClick=Press_Back_Game;
+		
+		UIEventListener.Get(Bu_heartAdd).onClick=pressHeartAdd;
+		UIEventListener.Get(Bu_cry_1).onClick=BuyHeart1;
+		UIEventListener.Get(Bu_cry_2).onClick=PayCry2;
+		UIEventListener.Get(Bu_cry_4).onClick=PayCry4;
+		UIEventListener.Get(Bu_cry_1000).onClick=GoldToCry;
+		UIEventListener.Get(Cry_video).onClick=ClickVideoCry;
+		UIEventListener.Get(Bu_renwu).onClick=EnterCustom;
+		UIEventListener.Get(Bu_shengcun).onClick=EnterShengcun;
+		UIEventListener.Get(Sucess_back).onClick=BackState;
 	}
 	
 	private void Press_Exit_Game(GameObject obj)
@@ -921,6 +940,7 @@ public class mainpanel : MonoBehaviour
 		if(MainInfro.CryNumber>=10)
 		{
 			MainInfro.CryNumber-=10;
+			MainInfro.Heart_Number++;
 			
 			CreatLabelAnimo("-"+10+"","cry_new",0.3f,1,new Vector3(Bu_cryAdd.transform.position.x,Bu_cryAdd.transform.position.y-150,0));
 			
@@ -934,6 +954,7 @@ public class mainpanel : MonoBehaviour
 	
 	private void BuyHeart2(GameObject Obj)
 	{
+		Billing.Pay("003",gameObject);
 	}
 	
 	/// <summary>
@@ -1017,6 +1038,7 @@ public class mainpanel : MonoBehaviour
 				}
 				
 				stringEndTime=hour+where2+minute+where+second;
+				La_Shengcun_Time.text=stringEndTime;
 				
 				// startTime only moves forward when endTime is not negative, so the display stops
 				// at 0:00:00. The expiry branch below runs on the following tick.
@@ -1042,10 +1064,12 @@ public class mainpanel : MonoBehaviour
 	
 	private void PayCry2(GameObject obj)
 	{
+		Billing.Pay("001",gameObject);
 	}
 	
 	private void PayCry4(GameObject obj)
 	{
+		Billing.Pay("002",gameObject);
 	}
 	
 	
@@ -1140,12 +1164,16 @@ public class mainpanel : MonoBehaviour
 	{
 		if(money.Equals("001"))
 		{
+			MainInfro.CryNumber+=20;
+			PlayerPrefs.SetInt(MainValue.PRECRY,MainInfro.CryNumber);
 			CreatLabelAnimo("+"+20,"cry_new",0.3f,1,new Vector3(Bu_cryAdd.transform.position.x,Bu_cryAdd.transform.position.y-150,0));
 
 			flashGold();
 		}
 		else if(money.Equals("002"))
 		{
+			MainInfro.CryNumber+=50;
+			PlayerPrefs.SetInt(MainValue.PRECRY,MainInfro.CryNumber);
 			CreatLabelAnimo("+"+50,"cry_new",0.3f,1,new Vector3(Bu_cryAdd.transform.position.x,Bu_cryAdd.transform.position.y-150,0));
 			flashGold();
 		}
