@@ -70,7 +70,7 @@ public class Host
             case "load":
                 Scenes.Generator = args.Length > 1 ? args[1] : "MainSc05";
                 SceneManager.LoadScene(args[0]);
-                Frames(2);
+                Frames(1);
                 return true;
             case "click":
                 Find(args[0])?.SendMessage("OnClick");
@@ -109,9 +109,15 @@ public class Host
         return false;
     }
 
+    /// <summary>Runs frames; where one loads a scene, one more, so that its Starts have run.</summary>
     private void Frames(int count)
     {
-        for (int i = 0; i < count && !Engine.Ended; i++) Engine.Frame(FrameTime);
+        for (int i = 0; i < count && !Engine.Ended; i++)
+        {
+            GameObject first = Engine.Objects.FirstOrDefault();
+            Engine.Frame(FrameTime);
+            if (i == count - 1 && Engine.Objects.FirstOrDefault() != first) count++;
+        }
     }
 
     private GameObject Find(string name)

@@ -43,4 +43,20 @@ public abstract class GameTest
     {
         return GameObject.Find(name).GetComponent<UILabel>().text;
     }
+
+    protected static float X(string name)
+    {
+        return GameObject.Find(name).transform.position.x;
+    }
+
+    protected static float Y(string name)
+    {
+        return GameObject.Find(name).transform.position.y;
+    }
+
+    /// <summary>The active objects of this name.</summary>
+    protected static int Count(string name)
+    {
+        return Engine.Objects.Count(o => o.name == name && o.activeInHierarchy);
+    }
 }
