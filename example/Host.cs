@@ -46,7 +46,7 @@ public class Host
                 return;
             }
         }
-        catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is InvalidCastException || e is OverflowException)
+        catch (Exception e)
         {
             output.WriteLine("cannot run '" + line + "': " + e.Message);
             return;

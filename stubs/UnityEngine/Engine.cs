@@ -229,9 +229,22 @@ namespace UnityEngine
                 }
                 if (m == null) continue;
                 any = true;
-                m.Invoke(c, BindingFlags.DoNotWrapExceptions, null, args, null);
+                Invoke(m, c, args);
             }
             return any;
+        }
+
+        /// <summary>A script's exception is logged and the frame goes on, as in Unity.</summary>
+        internal static void Invoke(MethodInfo m, object target, object[] args)
+        {
+            try
+            {
+                m.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
+            }
+            catch (Exception e)
+            {
+                Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+            }
         }
 
         /// <summary>

@@ -172,7 +172,7 @@ namespace UnityEngine
         internal void Call(string method)
         {
             MethodInfo m = Engine.FindMethod(GetType(), method, 0);
-            if (m != null) m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);
+            if (m != null) Engine.Invoke(m, this, null);
         }
     }
 }
