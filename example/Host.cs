@@ -149,7 +149,8 @@ public class Host
     private static FieldInfo Field(string path)
     {
         int dot = path.LastIndexOf('.');
-        Type type = typeof(mainpanel).Assembly.GetType(dot > 0 ? path.Substring(0, dot) : path);
+        string name = dot > 0 ? path.Substring(0, dot) : path;
+        Type type = typeof(mainpanel).Assembly.GetTypes().FirstOrDefault(t => t.FullName == name || t.Name == name);
         FieldInfo field = type?.GetField(path.Substring(dot + 1), BindingFlags.Public | BindingFlags.Static);
         if (field == null || field.IsLiteral || field.IsInitOnly) throw new ArgumentException("no public static field " + path);
         return field;
