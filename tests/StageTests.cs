@@ -176,6 +176,7 @@ public class StageTests : GameTest
         MainUi.HardLv = 30;
         Run("load Stage " + generator, "wait 0.3");
         Assert.Equal(slots * MainUi.G_count, Count("en_yz(Clone)"));
+        Assert.Equal(slots * MainUi.G_count, Count("en_ty(Clone)"));
         Assert.Equal(0, Count("en_lr(Clone)") + Count("zhangai1(Clone)") + Count("zhangai2(Clone)") + Count("G_R(Clone)"));
 
         MainUi.HardLv = 0;
