@@ -259,7 +259,7 @@ public class StageTests : GameTest
     public void ProjectilesFlyAlongTheirRotationArrowsFanOutAndSwordWavesKeepTheirRange()
     {
         Run("load Stage");
-        GameObject ball = UnityEngine.Object.Instantiate((GameObject)Resources.Load("MgFire"), Vector3.zero, Quaternion.Euler(0, 0, 90));
+        GameObject ball = UnityEngine.Object.Instantiate((GameObject)Resources.Load("MgFire"), new Vector3(0, 0, 0), Quaternion.Euler(0, 0, 90));
         Run("wait 0.5");
         Assert.Equal(5f, ball.transform.position.y, 1);
 

@@ -154,18 +154,23 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Half the view's width in world units.</summary>
+        private float halfWidth
+        {
+            get { return orthographicSize * Screen.width / Screen.height; }
+        }
+
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
-            float half = orthographicSize * Screen.width / Screen.height;
             Vector3 c = transform.position;
-            return new Vector3(c.x + (p.x / Screen.width * 2 - 1) * half, c.y + (p.y / Screen.height * 2 - 1) * orthographicSize, c.z + p.z);
+            return new Vector3(c.x + (p.x / Screen.width * 2 - 1) * halfWidth, c.y + (p.y / Screen.height * 2 - 1) * orthographicSize, c.z + p.z);
         }
 
         /// <summary>A unit-sized object around the point overlaps the view.</summary>
         internal bool Sees(Vector3 p)
         {
             Vector3 c = transform.position;
-            return Math.Abs(p.x - c.x) <= orthographicSize * Screen.width / Screen.height + 0.5f && Math.Abs(p.y - c.y) <= orthographicSize + 0.5f;
+            return Math.Abs(p.x - c.x) <= halfWidth + 0.5f && Math.Abs(p.y - c.y) <= orthographicSize + 0.5f;
         }
     }
 
