@@ -124,6 +124,7 @@ public static class Scenes
 
         GameObject player = Obj("player", null, -2, -1);
         Player_Sc psc = player.AddComponent<Player_Sc>();
+        psc.name = MainInfro.whatPlayer == "magic" ? "Mg" : MainInfro.whatPlayer == "acher" ? "Ac" : "Wr";
         psc.sounds = new AudioSource[6];
         for (int i = 0; i < psc.sounds.Length; i++) psc.sounds[i] = player.AddComponent<AudioSource>();
         Act_Sc act = player.AddComponent<Act_Sc>();

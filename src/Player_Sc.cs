@@ -15,6 +15,7 @@ public class Player_Sc : MonoBehaviour {
     public static bool isAct;
     public static int Action = AC_RUN;
 
+    public new string name;
     public AudioSource[] sounds;
     public float ActTime = 0.3f;
     private float actcount;

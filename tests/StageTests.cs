@@ -82,6 +82,7 @@ public class StageTests : GameTest
         List<GameObject> shots = Spawned("key W").Where(o => shotNames.Contains(o.name)).ToList();
         Assert.All(shots, s => Assert.Equal(shot, s.name));
         Assert.Equal(angles, string.Join(" ", shots.Select(Angle).OrderBy(a => a)));
+        Assert.Equal(hero == "warrior" ? Player_Sc.AC_ACTEK : Player_Sc.AC_DART, Player_Sc.Action);
     }
 
     [Fact]
