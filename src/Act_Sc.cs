@@ -108,6 +108,7 @@ public class Act_Sc : MonoBehaviour {
             }
             else
             {
+                Time.timeScale = 1f;
                 isSuper = false;
                 shanTime = 0f;
             }
@@ -341,7 +342,7 @@ public class Act_Sc : MonoBehaviour {
                     GameObject skill1 = Instantiate(Sjian, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), Sjian.transform.rotation);
                     skill1.transform.Rotate(0, 0, 10);
                     skill1 = Instantiate(Sjian, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), Sjian.transform.rotation);
-                   
+                    skill1.transform.Rotate(0, 0, -10);
                 }
                 else if (MainInfro.LV_ACHER >= MainValue.INFO_ACHER_SKILLLV2)
                 {

@@ -429,8 +429,8 @@ public class MainSc03 : MonoBehaviour {
 				}
 				
 				StageAdd();
+				M_x+=1.3f;
 			}
-			M_x+=1.3f;
 		}}
 
 

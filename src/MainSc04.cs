@@ -434,8 +434,8 @@ private int ItemCount;//道具数量计数
 				}
 				
 				StageAdd();
+				M_x++;
 			}
-			M_x++;
 		}}
 
 

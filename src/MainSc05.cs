@@ -403,8 +403,8 @@ public class MainSc05 : MonoBehaviour {
 
 
                 StageAdd();
+                M_x += 1.0f;
             }
-            M_x += 1.0f;
         }
     }
     /// <summary>

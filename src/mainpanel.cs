@@ -526,8 +526,8 @@ public class mainpanel : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// This trades CrySub crystals for GoldAdd gold. Crystals are not written to PlayerPrefs here,
-	/// and gold is only saved when this is reached through itemAdd.
+	/// This trades CrySub crystals for GoldAdd gold. Crystals are saved here, and gold by itemAdd,
+	/// which calls this.
 	/// </summary>
 	private void GoldAdd(GameObject obj)
 	{
@@ -535,6 +535,7 @@ public class mainpanel : MonoBehaviour
 		{
 			CreatLabelAnimo("-"+MainInfro.CrySub+"","cry_new",0.3f,1,new Vector3(Bu_cryAdd.transform.position.x,Bu_cryAdd.transform.position.y-150,0));
 			MainInfro.CryNumber -= MainInfro.CrySub;
+			PlayerPrefs.SetInt(MainValue.PRECRY,MainInfro.CryNumber);
 			CreatLabelAnimo("+"+MainInfro.GoldAdd+"","金币",0.3f,1,new Vector3(Bu_goldAdd.transform.position.x,Bu_goldAdd.transform.position.y-150,0));
 			MainInfro.GoldNumber += MainInfro.GoldAdd;
 			flashGold();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -65,7 +66,7 @@ public class StageTests : GameTest
     [InlineData("acher", 3, false, "jian(Clone)", "0 0")]
     [InlineData("acher", 6, false, "jian(Clone)", "0 0 0")]
     [InlineData("acher", 1, true, "Sjian(Clone)", "0")]
-    [InlineData("acher", 4, true, "Sjian(Clone)", "0 10")]
+    [InlineData("acher", 4, true, "Sjian(Clone)", "-10 10")]
     [InlineData("acher", 8, true, "Sjian(Clone)", "-15 0 15")]
     [InlineData("magic", 1, false, "MgFire(Clone)", "0")]
     [InlineData("magic", 3, false, "MgFire(Clone)", "-6 6")]
@@ -110,6 +111,12 @@ public class StageTests : GameTest
         Assert.Equal(1f, Time.timeScale);
         Run("wait 0.2");
         Assert.False(Act_Sc.isSuper);
+
+        MainUi.MP = 30;
+        Run("key W", "wait 0.05");
+        Engine.Frame(1f);
+        Assert.False(Act_Sc.isSuper);
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]
@@ -184,6 +191,13 @@ public class StageTests : GameTest
         Run("load Stage " + generator, "wait 0.3");
         Assert.InRange(Count("en_lr(Clone)") + Count("en_yz(Clone)"), 2, 4);
         Assert.Contains(Engine.Objects, o => o.name.EndsWith("Item(Clone)"));
+
+        Player_Sc.isFireRun = true;
+        MonoBehaviour map = GameObject.Find("map").GetComponent<MonoBehaviour>();
+        map.GetType().GetField("Stage", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(map, Enumerable.Repeat(1, 10).ToArray());
+        map.GetType().GetField("StageCount", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(map, 0);
+        List<GameObject> enemies = Spawned("set MainUi.G_count 0", "wait 0.017").Where(o => o.name.StartsWith("en_")).ToList();
+        Assert.Equal(slots, enemies.Select(o => o.transform.position.x).Distinct().Count());
     }
 
     [Theory]
