@@ -53,14 +53,14 @@ public class MainSc03 : MonoBehaviour {
 		Monster=MonNum(10);
 		Stage=MonNum(10);
 		Tycount=MonNum(10);
-		Vector3 temp=Camera.main.ScreenToWorldPoint(new Vector3(Screen.width,0,0));
+		Vector3 edge=Camera.main.ScreenToWorldPoint(new Vector3(Screen.width,0,0));
 		if(MainInfro.GameModel==MainValue.MODE_SHENGCUN)
 		{
 			// In survival mode the boss is placed 3.5 units inside the right screen edge.
-			Instantiate(Boss,new Vector3(temp.x-3.5f,0,Boss.transform.position.z),Boss.transform.rotation);
+			Instantiate(Boss,new Vector3(edge.x-3.5f,0,Boss.transform.position.z),Boss.transform.rotation);
 		}
 		// The tile budget follows the world x of the screen's right edge.
-		LoclCount=(int)temp.x+2;
+		LoclCount=(int)edge.x+2;
 		Micount=Random.Range(5,7);
 		
 	}
@@ -146,27 +146,27 @@ public class MainSc03 : MonoBehaviour {
 				FarAway=-1;
 			}else if(FarAway==1){//峡谷存在
 				//根据难度等级判断是否产生高地
-				int temp=Random.Range(0,10);
-				float tempf;
+				int AddCount=Random.Range(0,10);
+				float AddL;
 				
-				// HardLv is divided as an integer, so HardLv 4 gives temp<6, which is a 60% chance
-				// of the narrower gap.
-				if(temp<8-MainUi.HardLv/2)
+				// HardLv is divided as an integer, so HardLv 4 gives AddCount<6, which is a 60%
+				// chance of the narrower gap.
+				if(AddCount<8-MainUi.HardLv/2)
 				{
 					
 					// Gap width follows player speed. For example, Pspeed 0.1 gives 5.8, and the
 					// wider form gives 8.3.
-					tempf=Player_Sc.Pspeed*50*1+0.8f;
+					AddL=Player_Sc.Pspeed*50*1+0.8f;
 					
 				}else
 				{
-					tempf=Player_Sc.Pspeed*50*1.5f+0.8f;
+					AddL=Player_Sc.Pspeed*50*1.5f+0.8f;
 					// zhangai[0] is kept for the middle of a wide gap, which is why random
 					// obstacles below start at index 1.
-					Instantiate(zhangai[0],new Vector3(MainUi.P_x+1f+tempf/2,Random.Range(-2.256222f,-1.576728f),zhangai[0].transform.position.z),zhangai[0].transform.rotation);
+					Instantiate(zhangai[0],new Vector3(MainUi.P_x+1f+AddL/2,Random.Range(-2.256222f,-1.576728f),zhangai[0].transform.position.z),zhangai[0].transform.rotation);
 				}
 				
-				MainUi.P_x+=tempf;
+				MainUi.P_x+=AddL;
 			}
 			
 			else if(FarAway==2)
@@ -205,17 +205,17 @@ public class MainSc03 : MonoBehaviour {
 		if(qianTime>=5)//机器怪前进
 		{
 			qianTime=0;
-			float temp=Random.Range(2f,3f);
-			float tempy=Random.Range(-2.6f,-1.16f);
-			int tempi=Random.Range(0,10);
+			float XX=Random.Range(2f,3f);
+			float YY=Random.Range(-2.6f,-1.16f);
+			int count=Random.Range(0,10);
 		
 			// Values 0..5 out of 0..9 give qianj, which is a 60% chance.
-			if(tempi<=5)
+			if(count<=5)
 			{
-				Instantiate(qianj,new Vector3(transform.position.x+8+temp,tempy,-5),qianj.transform.rotation);
+				Instantiate(qianj,new Vector3(transform.position.x+8+XX,YY,-5),qianj.transform.rotation);
 			}else{
 				
-				Instantiate(qianj1,new Vector3(transform.position.x+8+temp,tempy,-5),qianj.transform.rotation);
+				Instantiate(qianj1,new Vector3(transform.position.x+8+XX,YY,-5),qianj.transform.rotation);
 			}
 		}else{
 			qianTime+=Time.deltaTime;
@@ -224,7 +224,7 @@ public class MainSc03 : MonoBehaviour {
 	//px=player.x,py=player.y
 	public void CreatGold(float px,float py)//走路底层产生金币
 	{
-		int probe=10,probe1=0;//最大金币数量限制
+		int GoldCount=10,bx=0;//最大金币数量限制
 		sy=Player_Sc.Pspeed*5;//产生的速度与人物速度相关
 		float cx=px-(sy*5.5f);
 		cy=py+0.5f;
@@ -232,15 +232,15 @@ public class MainSc03 : MonoBehaviour {
 		// rise and flat part are laid. With MiG 0 it starts at the peak and sits 0.9 higher.
 		if(FarAway==1)
 		{
-			probe=6;
-			probe1=0;
+			GoldCount=6;
+			bx=0;
 		}else if(MiG==0){
-			probe=10;
-			probe1=3;
+			GoldCount=10;
+			bx=3;
 			cy+=0.9f;
 			cx=px-(sy*3);
 		}
-		for(int i=probe1;i<probe;i++)//产生数量
+		for(int i=bx;i<GoldCount;i++)//产生数量
 		{
 			if(i<=3)
 			{
@@ -310,9 +310,9 @@ public class MainSc03 : MonoBehaviour {
 			// branch below (>9) only matches the value 10.
 			if(Stage[StageCount]==5)
 			{
-				float pp=Random.Range(0,10);
+				float mcount=Random.Range(0,10);
 				
-				if(pp<5)
+				if(mcount<5)
 				{
 					Instantiate(qianj_m,new Vector3(M_x,MainUi.P_y+Random.Range(0.8f,1.6f),1),qianj_m.transform.rotation);
 				}else{
@@ -329,8 +329,8 @@ public class MainSc03 : MonoBehaviour {
 				if(Stage[StageCount]<=2+(MainUi.HardLv+1)/3&&!MainUi.isNoEnmy&&MainUi.isGameStar)
 				{
 					
-					int tempm=Monster[MonCount];
-					if(tempm<7-MainUi.HardLv/3)
+					int IMon=Monster[MonCount];
+					if(IMon<7-MainUi.HardLv/3)
 					{
 						
 						Instantiate(en_lr,new Vector3(M_x,MainUi.P_y+1.3f,en_lr.transform.position.z),en_lr.transform.rotation);
@@ -353,8 +353,8 @@ public class MainSc03 : MonoBehaviour {
 					// so obstacles stay spaced apart.
 					if(GrandFar>=4-MainUi.HardLv/5)
 					{
-						int temp=Random.Range(1,zhangai.Length);
-						Instantiate(zhangai[temp],new Vector3(M_x,MainUi.P_y+0.6f,zhangai[temp].transform.position.z),zhangai[temp].transform.rotation);
+						int ZAIndex=Random.Range(1,zhangai.Length);
+						Instantiate(zhangai[ZAIndex],new Vector3(M_x,MainUi.P_y+0.6f,zhangai[ZAIndex].transform.position.z),zhangai[ZAIndex].transform.rotation);
 						GrandFar=0;
 					}
 					else
@@ -372,9 +372,9 @@ public class MainSc03 : MonoBehaviour {
 					if(ItemCount >=isItem)
 					{
 						
-						int _count=Random.Range(0,Item.Length);
+						int index=Random.Range(0,Item.Length);
 						
-						Instantiate(Item[_count],new Vector3(M_x,MainUi.P_y+2,Item[_count].transform.position.z),Item[_count].transform.rotation);
+						Instantiate(Item[index],new Vector3(M_x,MainUi.P_y+2,Item[index].transform.position.z),Item[index].transform.rotation);
 						ItemCount=0;
 						isItem=7-MainUi.HardLv/4+Random.Range(0,4-MainInfro.ItemLv/3);
 						
@@ -404,14 +404,14 @@ public class MainSc03 : MonoBehaviour {
 				if(Stage[StageCount]<=3)
 				{
 					
-					int tempm=Monster[MonCount];
+					int IMon=Monster[MonCount];
 					// In fire run, Monster values 1..3 give en_lr, 4..7 give en_yz, and 8..10 give
 					// en_ty.
-					if(tempm<4)
+					if(IMon<4)
 					{
 						
 						Instantiate(en_lr,new Vector3(M_x,MainUi.P_y+1.3f,en_lr.transform.position.z),en_lr.transform.rotation);
-					}else if(tempm>=3&&tempm<8){
+					}else if(IMon>=3&&IMon<8){
 						
 						Instantiate(en_yz,new Vector3(M_x,MainUi.P_y+0.6f,en_yz.transform.position.z),en_yz.transform.rotation);
 					}else{
@@ -447,18 +447,18 @@ public class MainSc03 : MonoBehaviour {
 				
 			num[i]=i+1; 
 		}
-		int[]num1=new int[n];
-		for(int i=0;i<num1.Length;i++){
+		int[]outnum=new int[n];
+		for(int i=0;i<outnum.Length;i++){
 			
 			// The int overload of Random.Range excludes its upper bound, so rNum always falls
 			// inside the n values not yet drawn.
 			int rNum=Random.Range(0,n); 
-			num1[i]=num[rNum];//赋值输出
+			outnum[i]=num[rNum];//赋值输出
 			num[rNum]=num[n-1];//赋值最后一个数
 			n--;
 		}
 		
-		return num1;
+		return outnum;
 	}
 
 

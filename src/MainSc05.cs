@@ -61,11 +61,11 @@ public class MainSc05 : MonoBehaviour {
         Stage = MonNum(10);
         Tycount = MonNum(10);
         // World point at the right edge of the screen; sets the build limit and the boss position.
-        Vector3 p=Camera.main.ScreenToWorldPoint(new Vector3(Screen.width,0,0));
+        Vector3 edge=Camera.main.ScreenToWorldPoint(new Vector3(Screen.width,0,0));
         if(MainInfro.GameModel==MainValue.MODE_SHENGCUN)
-            Instantiate(Boss, new Vector3(p.x - 3.5f, 0, Boss.transform.position.z), Boss.transform.rotation);
+            Instantiate(Boss, new Vector3(edge.x - 3.5f, 0, Boss.transform.position.z), Boss.transform.rotation);
         // Pieces are laid only while MainUi.G_count stays below this.
-        LoclCount = (int)p.x + 1;
+        LoclCount = (int)edge.x + 1;
         // Integer Random.Range excludes the max, so a gap comes after 5 or 6 pieces.
         Micount = UnityEngine.Random.Range(5, 7);
 	}
@@ -167,18 +167,18 @@ public class MainSc05 : MonoBehaviour {
 	void Update () {
         GreatMap();
 
-        // The timer restarts at zero, so spawns are at least 5 s apart. YY offsets x and XX is the
-        // y. Values 0..5 pick qianj (6 in 10).
+        // The timer restarts at zero, so spawns are at least 5 s apart. Values 0..5 pick qianj (6
+        // in 10).
         if (qianTime >= 5.0f)
         {
             qianTime = 0.0f;
-            float YY = UnityEngine.Random.Range(2.0f, 3.0f);
-            float XX = UnityEngine.Random.Range(-2.6f, -1.16f);
+            float XX = UnityEngine.Random.Range(2.0f, 3.0f);
+            float YY = UnityEngine.Random.Range(-2.6f, -1.16f);
             int count = UnityEngine.Random.Range(0, 10);
             if(count<=5)
-            Instantiate(qianj, new Vector3(this.transform.position.x + 8.0f+YY, XX, -5.0f),qianj.transform.rotation);
+            Instantiate(qianj, new Vector3(this.transform.position.x + 8.0f+XX, YY, -5.0f),qianj.transform.rotation);
             else
-            Instantiate(qianj1, new Vector3(this.transform.position.x + 8.0f + YY, XX, -5.0f), qianj.transform.rotation);
+            Instantiate(qianj1, new Vector3(this.transform.position.x + 8.0f + XX, YY, -5.0f), qianj.transform.rotation);
         }
         else
         {
