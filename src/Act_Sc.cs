@@ -43,8 +43,7 @@ public class Act_Sc : MonoBehaviour {
         jianqi = (GameObject)Resources.Load("jianqi");
         Sjian = (GameObject)Resources.Load("Sjian");
         //得到player脚本。
-        GameObject a = GameObject.Find("player");
-        psc = a.GetComponent<Player_Sc>();
+        psc = GameObject.Find("player").GetComponent<Player_Sc>();
         
         acolor = new Color(1,1,1,0);
         // Alpha 0x50/0xff is about 0.31, so 80 of 255.
@@ -310,7 +309,7 @@ public class Act_Sc : MonoBehaviour {
                 if (MainInfro.LV_WARRIOR < MainValue.INFO_WARRIOR_SKILLLV1)
                 {
                     // All projectiles spawn 0.05 below the player.
-                    GameObject jian1 = Instantiate(jianqi, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), jianqi.transform.rotation);
+                    Instantiate(jianqi, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), jianqi.transform.rotation);
                 }
                 else if (MainInfro.LV_WARRIOR >= MainValue.INFO_WARRIOR_SKILLLV1 && MainInfro.LV_WARRIOR < MainValue.INFO_WARRIOR_SKILLLV2)
                 {
@@ -328,14 +327,14 @@ public class Act_Sc : MonoBehaviour {
                     jian1 = Instantiate(jianqi, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), jianqi.transform.rotation);
                     jian1.transform.Rotate(0, 0, -15);
 
-                    jian1 = Instantiate(jianqi, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), jianqi.transform.rotation);
+                    Instantiate(jianqi, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), jianqi.transform.rotation);
                 }
             }
             else if (MainInfro.whatPlayer.Equals("acher"))
             {
                 if (MainInfro.LV_ACHER < MainValue.INFO_ACHER_SKILLLV1)
                 {
-                    GameObject skill1 = Instantiate(Sjian, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), Sjian.transform.rotation);
+                    Instantiate(Sjian, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), Sjian.transform.rotation);
                 }
                 else if (MainInfro.LV_ACHER >= MainValue.INFO_ACHER_SKILLLV1 && MainInfro.LV_ACHER < MainValue.INFO_ACHER_SKILLLV2)
                 {
@@ -352,14 +351,14 @@ public class Act_Sc : MonoBehaviour {
                     skill1 = Instantiate(Sjian, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), Sjian.transform.rotation);
                     skill1.transform.Rotate(0, 0, -15);
 
-                    skill1 = Instantiate(Sjian, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), Sjian.transform.rotation);
+                    Instantiate(Sjian, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), Sjian.transform.rotation);
                 }
             }
             else if (MainInfro.whatPlayer.Equals("magic"))
             {
                 if (MainInfro.LV_MAGIC < MainValue.INFO_MAGIC_SKILLLV1)
                 {
-                    GameObject skill1 = Instantiate(fireEx, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), fireEx.transform.rotation);
+                    Instantiate(fireEx, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), fireEx.transform.rotation);
                 }
                 else if (MainInfro.LV_MAGIC >= MainValue.INFO_MAGIC_SKILLLV1 && MainInfro.LV_MAGIC < MainValue.INFO_MAGIC_SKILLLV2)
                 {
@@ -377,7 +376,7 @@ public class Act_Sc : MonoBehaviour {
                     skill1 = Instantiate(fireEx, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), fireEx.transform.rotation);
                     skill1.transform.Rotate(0, 0, -10);
 
-                    skill1 = Instantiate(fireEx, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), fireEx.transform.rotation);
+                    Instantiate(fireEx, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), fireEx.transform.rotation);
                 }
             }
 
@@ -394,18 +393,18 @@ public class Act_Sc : MonoBehaviour {
                 // classes, whose else branch fires one shot.
                 if (MainInfro.LV_WARRIOR >= MainValue.INFO_WARRIOR_ACTLV1 && MainInfro.LV_WARRIOR < MainValue.INFO_WARRIOR_ACTLV2)
                 {
-                    GameObject jian = Instantiate(jianqi, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), jianqi.transform.rotation);
-                    jian.GetComponent<jianqiSc>().setFar(0.5f);
+                    GameObject jian1 = Instantiate(jianqi, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), jianqi.transform.rotation);
+                    jian1.GetComponent<jianqiSc>().setFar(0.5f);
                 }
                 else if (MainInfro.LV_WARRIOR >= MainValue.INFO_WARRIOR_ACTLV2)
                 {
-                    GameObject jian = Instantiate(jianqi, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), jianqi.transform.rotation);
-                    jian.transform.Rotate(0, 0, 10);
-                    jian.GetComponent<jianqiSc>().setFar(0.5f);
+                    GameObject jian1 = Instantiate(jianqi, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), jianqi.transform.rotation);
+                    jian1.transform.Rotate(0, 0, 10);
+                    jian1.GetComponent<jianqiSc>().setFar(0.5f);
 
-                    jian = Instantiate(jianqi, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), jianqi.transform.rotation);
-                    jian.transform.Rotate(0, 0, -10);
-                    jian.GetComponent<jianqiSc>().setFar(0.5f);
+                    jian1 = Instantiate(jianqi, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), jianqi.transform.rotation);
+                    jian1.transform.Rotate(0, 0, -10);
+                    jian1.GetComponent<jianqiSc>().setFar(0.5f);
                 }
             }
             else if (MainInfro.whatPlayer.Equals("acher"))
@@ -436,7 +435,7 @@ public class Act_Sc : MonoBehaviour {
                 }
                 else
                 {
-                    GameObject arrow = Instantiate(jian, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), jian.transform.rotation);
+                    Instantiate(jian, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), jian.transform.rotation);
                 }
             }
             else if (MainInfro.whatPlayer.Equals("magic"))
@@ -456,11 +455,11 @@ public class Act_Sc : MonoBehaviour {
                     ball = Instantiate(fireball, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), fireball.transform.rotation);
                     ball.transform.Rotate(0, 0, -11);
 
-                    ball = Instantiate(fireball, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), fireball.transform.rotation);
+                    Instantiate(fireball, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), fireball.transform.rotation);
                 }
                 else
                 {
-                     GameObject ball= Instantiate(fireball, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), fireball.transform.rotation);
+                     Instantiate(fireball, new Vector3(mtransform.position.x, mtransform.position.y - 0.05f, mtransform.position.z), fireball.transform.rotation);
                 }
             }
            
