@@ -456,7 +456,7 @@ public class mainpanel : MonoBehaviour
 	/// </summary>
 	private void pressSwich(GameObject obj)
 	{
-		swichUi=Instantiate(swichUi)as GameObject;
+		swichUi=Instantiate(swichUi);
 		swichUi.transform.parent=BigMap.transform;
 		swichUi.transform.localPosition=new Vector3(0,0,0);
 		swichUi.transform.localScale=new Vector3(1,1,1);
@@ -639,7 +639,7 @@ public class mainpanel : MonoBehaviour
 			
 			MainInfro.Sence=1;
 			
-			Preload=Instantiate(Preload)as GameObject;
+			Preload=Instantiate(Preload);
 			Preload.transform.parent=BigMap.transform;
 			Preload.transform.localPosition=new Vector3(0,0,0);
 			Preload.transform.localScale=new Vector3(1,1,1);
@@ -990,7 +990,7 @@ public class mainpanel : MonoBehaviour
 		if(MainInfro.is_Heart_infinite==0)
 		{
 			GameObject b=(GameObject)Resources.Load("UI/heartadd");
-			b=Instantiate(b)as GameObject;
+			b=Instantiate(b);
 			b.transform.parent=BigMap.transform;
 			b.GetComponent<HeartAddSc>().setPanel(gameObject);
 		}
@@ -1017,28 +1017,28 @@ public class mainpanel : MonoBehaviour
 				minute=(endTime-hour*3600)/60;
 				second=endTime-hour*3600-minute*60;
 				
-				string where;
-				string where2;
+				string secondSep;
+				string minuteSep;
 				
 				if(second<10)
 				{
-					where=":0";
+					secondSep=":0";
 				}
 				else
 				{
-					where=":";
+					secondSep=":";
 				}
 				
 				if(minute<10)
 				{
-					where2=":0";
+					minuteSep=":0";
 				}
 				else
 				{
-					where2=":";
+					minuteSep=":";
 				}
 				
-				stringEndTime=hour+where2+minute+where+second;
+				stringEndTime=hour+minuteSep+minute+secondSep+second;
 				La_Shengcun_Time.text=stringEndTime;
 				
 				// startTime only moves forward when endTime is not negative, so the display stops
